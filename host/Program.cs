@@ -10,6 +10,7 @@ Console.Write(MainScene.Display());
 string line;
 while ((line = Console.ReadLine()) != null)
 {
+    Console.WriteLine("> " + line);
     MainScene.Command(line);
     MainScene.Run(1);
     Console.Write(MainScene.Display());
