@@ -15,7 +15,7 @@ namespace UnityEngine
     public static class Engine
     {
         public static readonly List<GameObject> objects = new List<GameObject>();
-        public static bool started;
+        internal static bool started;
         static List<Action> posted = new List<Action>();
         static readonly List<Routine> routines = new List<Routine>();
 
