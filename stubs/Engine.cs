@@ -45,8 +45,7 @@ namespace UnityEngine
             {
                 call();
             }
-            MonoBehaviour[] live = objects.Where(o => o.activeInHierarchy)
-                .SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
+            MonoBehaviour[] live = ActiveScripts();
             foreach (MonoBehaviour b in live.Where(b => !b.started && b.gameObject.activeInHierarchy))
             {
                 b.started = true;
@@ -75,13 +74,15 @@ namespace UnityEngine
         /// </summary>
         public static void Focus(bool focus)
         {
-            foreach (GameObject go in objects.Where(o => o.activeInHierarchy).ToArray())
+            foreach (MonoBehaviour b in ActiveScripts())
             {
-                foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>())
-                {
-                    Call(b, "OnApplicationFocus", focus);
-                }
+                Call(b, "OnApplicationFocus", focus);
             }
+        }
+
+        static MonoBehaviour[] ActiveScripts()
+        {
+            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
         }
 
         /// <summary>
