@@ -292,6 +292,8 @@ public class AdManager_H : MonoBehaviour
             {
                 if (type == 1)
                 {
+                    // Clears any flags left from an earlier video that was closed unpaid.
+                    ResetFlags();
                     if (ShowAllVideo())
                     {
                         // The flags are set only after a video has actually started. The reward
@@ -311,6 +313,7 @@ public class AdManager_H : MonoBehaviour
 
     public void DoubleReward(int clicksD)
     {
+        ResetFlags();
         doubleRewardClicks = clicksD;
         StartCoroutine(ShowDoubleVideo());
     }

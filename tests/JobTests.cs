@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Area730.Notifications;
 using StartApp;
 using UnityEngine;
@@ -138,6 +140,20 @@ public class JobTests
         Assert.Equal(999500, Saves_J.clicksNeed);
         Assert.StartsWith("Crazy offer will be available in 04:5", Play.Toast("AdManager ShowVideo 1"));
         Assert.Equal(999500, Saves_J.clicksNeed);
+
+        // The player closes a video before it pays: no answer to that show comes. A later video
+        // pays only its own reward.
+        Action closeUnpaid = () => ((List<Action>)typeof(Engine).GetField("posted", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        Play.Launch();
+        MainScene.Command("AdManager ShowVideo 1");
+        closeUnpaid();
+        Play.Tap("AdManager DoubleReward 200");
+        Assert.Equal(999800, Saves_J.clicksNeed);
+        Assert.DoesNotContain("CongrAlert", Play.Screen);
+        MainScene.Command("AdManager ShowVideoGift");
+        closeUnpaid();
+        Play.Tap("AdManager ShowVideo 1");
+        Assert.Equal(999300, Saves_J.clicksNeed);
     }
 
     [Fact]
