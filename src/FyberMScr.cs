@@ -93,14 +93,15 @@ public class FyberMScr
     }
 
     /// <summary>
-    /// The video Ad is not cleared here. It is replaced when the request made in OnAdFinished
-    /// reports back.
+    /// A video Ad is used once, like the offer wall. The next one comes when the request made in
+    /// OnAdFinished reports back.
     /// </summary>
     public bool ShowVideo()
     {
         if (fyberVideo !=null)
         {
             fyberVideo.Start();
+            fyberVideo = null;
             return true;
         }
         return false;

@@ -95,7 +95,7 @@ public class RateScr_T : MonoBehaviour {
             return;
         if (rating >= 4)
         {
-            Instantiate(happy, new Vector3(0, 2, -5), new Quaternion(0, 0, 0, 0));
+            Instantiate(happy, new Vector3(0, 2, -5), Quaternion.identity);
             StartCoroutine(GoToPlay());
             HideRateUsAllert();
             PlayerPrefs.SetInt(SHOWRATEUS, 0);

@@ -78,6 +78,11 @@ namespace UnityEngine
             this.w = w;
         }
 
+        public static Quaternion identity
+        {
+            get { return new Quaternion(0, 0, 0, 1); }
+        }
+
         /// <summary>
         /// Degrees about z, then x, then y, as Unity turns them.
         /// </summary>

@@ -114,15 +114,15 @@ public class RuleTests
         {
             Assert.True(AdManager_H.Instance.ShowAllVideo());
         }
-        // A frame on, AdMob, AppLovin and AdColony wait for their next video; Fyber keeps its ad.
-        Play.Run(1f / 30);
+        // Two frames on, AdMob and AppLovin wait for their next video; AdColony has its next one.
+        Play.Run(2f / 30);
         Assert.True(AdManager_H.Instance.ShowAllVideo());
         Play.Run(1);
         Assert.True(AdManager_H.Instance.ShowAllVideo());
         string[] shown = Play.Lines("video on screen");
         Assert.Equal(6, shown.Length);
-        Assert.StartsWith("Fyber", shown[4]);
-        Assert.StartsWith("AdMob", shown[5]);
+        Assert.StartsWith("AdColony", shown[4]);
+        Assert.StartsWith("Fyber", shown[5]);
     }
 
     [Fact]
