@@ -36,7 +36,7 @@ public class Daylik_Scr : MonoBehaviour {
         }
         else
         {
-            Notif_G.Instaniate.SetdDailyNotif();
+            Notif_G.Instance.SetdDailyNotif();
         }
     }
 
@@ -74,7 +74,7 @@ public class Daylik_Scr : MonoBehaviour {
         backgrAl.SetActive(false);
         // clicksNeed counts down, so subtracting moves the player toward the reward.
         Saves_J.clicksNeed -= wClicks;
-        Notif_G.Instaniate.SetdDailyNotif();
+        Notif_G.Instance.SetdDailyNotif();
         Saves_J.wasShownDaylik = true;
     }
 

@@ -8,13 +8,13 @@ public class Notif_G : MonoBehaviour
     /// The first instance to wake becomes the shared one; later instances stay alive but are never
     /// registered.
     /// </summary>
-    public static Notif_G Instaniate { get; private set; }
+    public static Notif_G Instance { get; private set; }
 
     void Awake()
     {
-        if (Instaniate == null)
+        if (Instance == null)
         {
-            Instaniate = this;
+            Instance = this;
 
         }
     }

@@ -120,7 +120,7 @@ public class SpinScr : MonoBehaviour
 		// Using the last spin starts the 3-hour clock and schedules the spin reminder.
 		if(Saves_J.spinLifes < 1)
 		{
-			Notif_G.Instaniate.SetSpinNotif();
+			Notif_G.Instance.SetSpinNotif();
 			Saves_J.lastSpin = System.DateTime.Now;
 			timer.SetActive(true);
 		}

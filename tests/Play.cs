@@ -73,7 +73,7 @@ static class Play
         UiManager_O.Instance = null;
         SoundMan.Instance = null;
         TutorialsManag_G.showTut = false;
-        typeof(Notif_G).GetProperty("Instaniate").SetValue(null, null);
+        typeof(Notif_G).GetProperty("Instance").SetValue(null, null);
         ((ConcurrentQueue<string>)typeof(ToastManager_r).GetField("messages", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         output.GetStringBuilder().Clear();
 
