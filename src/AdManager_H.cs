@@ -150,7 +150,7 @@ public class AdManager_H : MonoBehaviour
         if(videoGift)
         {
             Saves_J.clicksNeed -= 100;
-            Saves_J.lastGIft = System.DateTime.Now;
+            Saves_J.lastGift = System.DateTime.Now;
             ToastManager_r.showToastOnUiThread("You earned 100 clicks");
         }
 
@@ -359,9 +359,9 @@ public class AdManager_H : MonoBehaviour
         }
         UiManager_O.Instance.CheckInternetConnection(() =>
         {
-            if ((System.DateTime.Now - Saves_J.lastGIft).TotalMinutes < 10)
+            if ((System.DateTime.Now - Saves_J.lastGift).TotalMinutes < 10)
             {
-                var countSpace = System.DateTime.Now - Saves_J.lastGIft;
+                var countSpace = System.DateTime.Now - Saves_J.lastGift;
                 // What is left of 10 minutes. Example: 3:15 elapsed gives "06:45".
                 countSpace = new System.TimeSpan(0,10,0) - countSpace;
                 ToastManager_r.showToastOnUiThread("Next in " + countSpace.Minutes.ToString("00") + ":" + countSpace.Seconds.ToString("00"));

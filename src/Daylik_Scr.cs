@@ -12,7 +12,7 @@ public class Daylik_Scr : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        if (!Saves_J.firtsStart)
+        if (!Saves_J.firstStart)
         {
             if (Saves_J.wasShownDaylik == false)
             {

@@ -85,7 +85,7 @@ public class Saves_J : MonoBehaviour
     /// <summary>
     /// Stays true until TutorialsManag_G.StartGame clears it.
     /// </summary>
-    public static bool firtsStart
+    public static bool firstStart
     {
         get
         {
@@ -295,7 +295,7 @@ public class Saves_J : MonoBehaviour
         }
     }
 
-    public static System.DateTime lastGIft
+    public static System.DateTime lastGift
     {
         get
         {

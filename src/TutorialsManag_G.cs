@@ -27,7 +27,7 @@ public class TutorialsManag_G : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        if(Saves_J.firtsStart)
+        if(Saves_J.firstStart)
             ShowFirstTutorial();
 
     }
@@ -96,7 +96,7 @@ public class TutorialsManag_G : MonoBehaviour
         showTut = false;
         // Clearing this keeps the tutorial from showing on later launches and lets Daylik_Scr run
         // its bonus checks.
-        Saves_J.firtsStart = false;
+        Saves_J.firstStart = false;
         AdManager_H.Instance.ShowBanner();
     }
 }

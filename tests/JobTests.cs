@@ -22,7 +22,7 @@ public class JobTests
         Assert.Equal("AdMob: banner hidden", Play.Lines("banner").Last());
         Assert.Equal(24 * 3600000L, AndroidNotifications.scheduled[64356].interval);
 
-        Saves_J.firtsStart = false;
+        Saves_J.firstStart = false;
         Play.Launch(keepSaves: true);
         Assert.Equal("AdMob: banner shown at the Bottom", Play.Lines("banner").Last());
     }
@@ -76,7 +76,7 @@ public class JobTests
     public void Daily_bonus_pays_its_clicks_on_claim_and_reschedules_the_reminder()
     {
         Play.Launch();
-        Saves_J.firtsStart = false;
+        Saves_J.firstStart = false;
         Play.Launch(keepSaves: true);
         Assert.Contains("DaylikAlert: We give you 500 bonus clicks", Play.Screen);
         Assert.Empty(AndroidNotifications.scheduled);
@@ -188,7 +188,7 @@ public class JobTests
         Play.Launch();
         for (int i = 0; i < 4; i++)
         {
-            Saves_J.lastGIft = DateTime.MinValue;
+            Saves_J.lastGift = DateTime.MinValue;
             Play.Tap("AdManager ShowVideoGift");
         }
         Assert.Equal(new[] { "AdMob: rewarded video on screen", "AppLovin: rewarded video on screen", "AdColony: video on screen", "Fyber: rewarded video on screen" },

@@ -19,9 +19,9 @@ public class RuleTests
         Play.Tap("AdManager ShowVideo 1");
         Assert.Equal(999500, Saves_J.clicksNeed);
 
-        Saves_J.lastGIft = DateTime.Now.AddSeconds(-195.5);
+        Saves_J.lastGift = DateTime.Now.AddSeconds(-195.5);
         Assert.Equal("Next in 06:44", Play.Toast("AdManager ShowVideoGift"));
-        Saves_J.lastGIft = DateTime.Now.AddMinutes(-10.01);
+        Saves_J.lastGift = DateTime.Now.AddMinutes(-10.01);
         Play.Tap("AdManager ShowVideoGift");
         Assert.Equal(999400, Saves_J.clicksNeed);
 
@@ -44,7 +44,7 @@ public class RuleTests
     public void Daily_bonus_is_due_after_24_hours_and_the_streak_breaks_after_48(int hoursAgo, int day, int bonus, int nextDay)
     {
         Play.Launch();
-        Saves_J.firtsStart = false;
+        Saves_J.firstStart = false;
         Saves_J.wasShownDaylik = true;
         Saves_J.dailyDay = day;
         Saves_J.lastDaylikTime = DateTime.Now.AddHours(-hoursAgo);
