@@ -21,7 +21,7 @@ public class APLov_S
     /// Events are matched by substring. A rewarded approval pays out, and a hidden rewarded ad
     /// triggers a reload.
     /// </summary>
-    public void ApplovinnEvent(string ev)
+    public void ApplovinEvent(string ev)
     {           
         Debug.Log("Applovin event end");   
         Debug.Log(ev);

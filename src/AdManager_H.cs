@@ -25,11 +25,11 @@ public class AdManager_H : MonoBehaviour
 
     private StartMyScr adStartApp;
 
-    private MyOffers myOf;
+    private MyOffers myOffers;
 
     private AdMobScr adMob;
 
-    int videoQueueeOne=0;
+    int videoQueueIndex=0;
     bool videoOfferRew;
     bool wasCrazy;
 
@@ -68,9 +68,9 @@ public class AdManager_H : MonoBehaviour
 
         adStartApp = new StartMyScr();
         
-        myOf = new MyOffers();
+        myOffers = new MyOffers();
 
-        myOf.reward += new MyOffers.rewInt(OfferRewardedFunction);
+        myOffers.reward += new MyOffers.rewInt(OfferRewardedFunction);
 
         adApLov = new APLov_S();
 
@@ -178,7 +178,7 @@ public class AdManager_H : MonoBehaviour
     {
         UiManager_O.Instance.CheckInternetConnection(() =>
         {
-            myOf.showMyOffer();
+            myOffers.showMyOffer();
         });
     }
 
@@ -199,75 +199,75 @@ public class AdManager_H : MonoBehaviour
     /// </summary>
     public bool ShowAllVideo()
     {
-        if(videoQueueeOne>3)
+        if(videoQueueIndex>3)
         {
-            videoQueueeOne = 0;
+            videoQueueIndex = 0;
         }
 
-        if (videoQueueeOne == 0)
+        if (videoQueueIndex == 0)
         {
             if (adMob.ShowVideo())
             {
-                videoQueueeOne++;
+                videoQueueIndex++;
                 Debug.Log("AdMob");
                 return true;
             }
             else
             {
                 Debug.Log("Ap++");
-                videoQueueeOne++;
+                videoQueueIndex++;
             }
         }
 
-        if (videoQueueeOne == 1)
+        if (videoQueueIndex == 1)
         {
             if (adApLov.ShowVideo())
             {
-                videoQueueeOne++;
+                videoQueueIndex++;
                 Debug.Log("ApShow");
                 return true;
             }
             else
             {
                 Debug.Log("Ap++");
-                videoQueueeOne++;
+                videoQueueIndex++;
             }
         }
 
-        if (videoQueueeOne == 2)
+        if (videoQueueIndex == 2)
         {
             if (adColony.ShowVideo())
             {
                 Debug.Log("ColShow");
-                videoQueueeOne++;
+                videoQueueIndex++;
                 return true;
             }
             else
             {
                 Debug.Log("Col++");
-                videoQueueeOne++;
+                videoQueueIndex++;
             }
         }
 
 
-        if (videoQueueeOne == 3)
+        if (videoQueueIndex == 3)
         {
             if (adFyber.ShowVideo())
             {
                 Debug.Log("FybSHow");
-                videoQueueeOne++;
+                videoQueueIndex++;
                 return true;
             }
             else
             {
                 Debug.Log("Fyb++");
-                videoQueueeOne++;
+                videoQueueIndex++;
             }
         }
 
-        if(videoQueueeOne>3)
+        if(videoQueueIndex>3)
         {
-            videoQueueeOne = 0;
+            videoQueueIndex = 0;
         }
         Debug.Log("Close1");
         return false;
@@ -278,11 +278,11 @@ public class AdManager_H : MonoBehaviour
     {
         UiManager_O.Instance.CheckInternetConnection(() =>
         {
-            var countSpace = System.DateTime.Now - Saves_J.lastCrazy;
-            if (countSpace.TotalMinutes< 5)
+            var elapsed = System.DateTime.Now - Saves_J.lastCrazy;
+            if (elapsed.TotalMinutes< 5)
             {
                 // Shows what is left of the 5 minutes. Example: 1:20 elapsed gives "03:39".
-                ToastManager_r.showToastOnUiThread("Crazy offer will be available in " + (4 - countSpace.Minutes).ToString("00") + ":" + (59 - countSpace.Seconds).ToString("00"));
+                ToastManager_r.showToastOnUiThread("Crazy offer will be available in " + (4 - elapsed.Minutes).ToString("00") + ":" + (59 - elapsed.Seconds).ToString("00"));
             }
             else if (waitDoubleReward)
             {
@@ -311,10 +311,10 @@ public class AdManager_H : MonoBehaviour
         adMob.ShowInterstitial();
     }
 
-    public void DoubleReward(int clicksD)
+    public void DoubleReward(int clicks)
     {
         ResetFlags();
-        doubleRewardClicks = clicksD;
+        doubleRewardClicks = clicks;
         StartCoroutine(ShowDoubleVideo());
     }
 
@@ -361,10 +361,9 @@ public class AdManager_H : MonoBehaviour
         {
             if ((System.DateTime.Now - Saves_J.lastGift).TotalMinutes < 10)
             {
-                var countSpace = System.DateTime.Now - Saves_J.lastGift;
                 // What is left of 10 minutes. Example: 3:15 elapsed gives "06:45".
-                countSpace = new System.TimeSpan(0,10,0) - countSpace;
-                ToastManager_r.showToastOnUiThread("Next in " + countSpace.Minutes.ToString("00") + ":" + countSpace.Seconds.ToString("00"));
+                var timeLeft = new System.TimeSpan(0,10,0) - (System.DateTime.Now - Saves_J.lastGift);
+                ToastManager_r.showToastOnUiThread("Next in " + timeLeft.Minutes.ToString("00") + ":" + timeLeft.Seconds.ToString("00"));
             }
             else
             {

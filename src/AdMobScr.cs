@@ -27,11 +27,11 @@ public class AdMobScr
 
         banner.OnAdFailedToLoad += Banner_OnAdFailedToLoad;
 
-        banner.LoadAd(CreateReqest());
+        banner.LoadAd(CreateRequest());
 
         interst = new InterstitialAd(interstId);
 
-        interst.LoadAd(CreateReqest());
+        interst.LoadAd(CreateRequest());
 
         interst.OnAdClosed += Interst_OnAdClosed;
 
@@ -39,7 +39,7 @@ public class AdMobScr
         // to that single object.
         video = RewardBasedVideoAd.Instance;
 
-        video.LoadAd(CreateReqest(), videoId);
+        video.LoadAd(CreateRequest(), videoId);
 
         video.OnAdClosed += Video_OnAdClosed;
         // rewarded is called without a null check, so a handler must be attached before any reward
@@ -54,7 +54,7 @@ public class AdMobScr
     /// </summary>
     private void Interst_OnAdClosed(object sender, System.EventArgs e)
     {
-        interst.LoadAd(CreateReqest());
+        interst.LoadAd(CreateRequest());
     }
 
     private void Banner_OnAdFailedToLoad(object sender, AdFailedToLoadEventArgs e)
@@ -77,7 +77,7 @@ public class AdMobScr
     /// </summary>
     private void Video_OnAdClosed(object sender, System.EventArgs e)
     {
-        video.LoadAd(CreateReqest(), videoId);
+        video.LoadAd(CreateRequest(), videoId);
     }
 
     public void ShowBanner()
@@ -119,7 +119,7 @@ public class AdMobScr
         return false;
     }
 
-    AdRequest CreateReqest()
+    AdRequest CreateRequest()
     {
         return new AdRequest.Builder().Build();
     }

@@ -22,6 +22,6 @@ public class ApLovList_S : MonoBehaviour
     /// </summary>
     void onAppLovinEventReceived(string ev)
     {
-        ap.ApplovinnEvent(ev);
+        ap.ApplovinEvent(ev);
     }
 }

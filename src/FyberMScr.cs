@@ -7,8 +7,8 @@ using UnityEngine;
 /// </summary>
 public class FyberMScr
 {
-    private OfferWallRequester ofR;
-    private RewardedVideoRequester fyberRequesrVideo;
+    private OfferWallRequester offerWallRequester;
+    private RewardedVideoRequester fyberVideoRequester;
 
 
     private Ad fyberVideo;
@@ -29,12 +29,12 @@ public class FyberMScr
 
         virtRequester = VirtualCurrencyRequester.Create();
 
-        ofR = OfferWallRequester.Create();
+        offerWallRequester = OfferWallRequester.Create();
 
-        fyberRequesrVideo = RewardedVideoRequester.Create();
+        fyberVideoRequester = RewardedVideoRequester.Create();
 
-        ofR.Request();
-        fyberRequesrVideo.Request();
+        offerWallRequester.Request();
+        fyberVideoRequester.Request();
 
         FyberCallback.AdAvailable += OnAdAvailable;
         FyberCallback.AdNotAvailable += OnAdNotAvailable;
@@ -115,9 +115,9 @@ public class FyberMScr
             // A fresh requester then loads the next wall.
             virtRequester.Request();
 
-            ofR = OfferWallRequester.Create();
+            offerWallRequester = OfferWallRequester.Create();
             
-            ofR.Request();
+            offerWallRequester.Request();
         }
         if (result.AdFormat == AdFormat.REWARDED_VIDEO)
         {
@@ -127,7 +127,7 @@ public class FyberMScr
                 rewarded();
             }
             
-            fyberRequesrVideo.Request();   
+            fyberVideoRequester.Request();   
             Screen.orientation = ScreenOrientation.Portrait;
         }
     }

@@ -10,7 +10,7 @@ public class IronSonicAd_S
 
     public rewarderOffer rewardedOfferFunc;
 
-    string ironSourcKey = "YOUR_IRONSOURCE_APP_KEY";
+    string ironSourceKey = "YOUR_IRONSOURCE_APP_KEY";
 
     public IronSonicAd_S()
     {
@@ -18,7 +18,7 @@ public class IronSonicAd_S
         // getOfferwallCredits when the wall closes.
         IronSourceConfig.Instance.setClientSideCallbacks(false);
 
-        IronSource.Agent.init(ironSourcKey, IronSourceAdUnits.OFFERWALL);
+        IronSource.Agent.init(ironSourceKey, IronSourceAdUnits.OFFERWALL);
 
         IronSource.Agent.validateIntegration();
 
