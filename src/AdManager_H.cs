@@ -70,7 +70,7 @@ public class AdManager_H : MonoBehaviour
         
         myOffers = new MyOffers();
 
-        myOffers.reward += new MyOffers.rewInt(OfferRewardedFunction);
+        myOffers.reward += OfferRewardedFunction;
 
         adApLov = new APLov_S();
 

@@ -32,7 +32,7 @@ public class ColonyAdScr
         colonyOption.AdOrientation = AdOrientationType.AdColonyOrientationPortrait;
 
         // The device unique identifier is passed as the AdColony user id.
-        colonyOption.UserId = (SystemInfo.deviceUniqueIdentifier).ToString() ;
+        colonyOption.UserId = SystemInfo.deviceUniqueIdentifier;
 
         zoneIdColony = new string[] { colonyZoneId};
 

@@ -55,11 +55,11 @@ public class CubeState
 
         if (Saves_J.GameState == 1)
         {
-            s += +3 + "_";
+            s += 3 + "_";
         }
         else if (Saves_J.GameState == 3)
         {
-            s += +1 + "_";
+            s += 1 + "_";
         }
         else
         {

@@ -37,8 +37,7 @@ public class RateScr_T : MonoBehaviour {
             // from a later launch.
             if (PlayerPrefs.HasKey(TimeToRateStr))
             {
-                long temp = System.Convert.ToInt64(PlayerPrefs.GetString(TimeToRateStr, string.Empty));
-                System.DateTime showTime = System.DateTime.FromBinary(temp);
+                System.DateTime showTime = System.DateTime.FromBinary(System.Convert.ToInt64(PlayerPrefs.GetString(TimeToRateStr, string.Empty)));
 
                 // Defaults are 3 launches and 3 days. The check uses needDays - 1, so the default
                 // prompt can show 2 days after the stored time; after a low rating it is 7 days.
@@ -103,7 +102,7 @@ public class RateScr_T : MonoBehaviour {
         }
         else if (rating < 4)
         {
-            GameObject h = Instantiate(heartBroke, new Vector3(0, 1, -5), Quaternion.Euler(-90, 0, 0));
+            Instantiate(heartBroke, new Vector3(0, 1, -5), Quaternion.Euler(-90, 0, 0));
             // A low rating restarts the wait: the launch count is reset, and 7 launches plus 8
             // days from now are needed.
             PlayerPrefs.SetInt(needDaysInGame, 8);

@@ -144,9 +144,7 @@ public class Saves_J : MonoBehaviour
         {
             if (EncryptedScr_X.HasKey(DAYLIK_DAY))
             {
-                long temp = System.Convert.ToInt64(EncryptedScr_X.GetString(DAYLIK_DAY, string.Empty));
-                System.DateTime outDate = System.DateTime.FromBinary(temp);
-                return outDate;
+                return System.DateTime.FromBinary(System.Convert.ToInt64(EncryptedScr_X.GetString(DAYLIK_DAY, string.Empty)));
             }
             else
             {
@@ -169,9 +167,7 @@ public class Saves_J : MonoBehaviour
         get
         {
 
-             long temp = System.Convert.ToInt64(EncryptedScr_X.GetString(LAST_SPIN, "0"));
-             System.DateTime outDate = System.DateTime.FromBinary(temp);
-             return outDate;
+             return System.DateTime.FromBinary(System.Convert.ToInt64(EncryptedScr_X.GetString(LAST_SPIN, "0")));
             
 
         }
@@ -185,9 +181,7 @@ public class Saves_J : MonoBehaviour
         get
         {
 
-            long temp = System.Convert.ToInt64(EncryptedScr_X.GetString(LAST_CRAZY_OFF, "0"));
-            System.DateTime outDate = System.DateTime.FromBinary(temp);
-            return outDate;
+            return System.DateTime.FromBinary(System.Convert.ToInt64(EncryptedScr_X.GetString(LAST_CRAZY_OFF, "0")));
 			
 
 		}
@@ -201,9 +195,7 @@ public class Saves_J : MonoBehaviour
         get
         {
 
-            long temp = System.Convert.ToInt64(EncryptedScr_X.GetString(LAST_BOOST, "0"));
-            System.DateTime outDate = System.DateTime.FromBinary(temp);
-            return outDate;
+            return System.DateTime.FromBinary(System.Convert.ToInt64(EncryptedScr_X.GetString(LAST_BOOST, "0")));
           
         }
         set
@@ -283,9 +275,7 @@ public class Saves_J : MonoBehaviour
         get
         {
            
-                long temp = System.Convert.ToInt64(EncryptedScr_X.GetString(LAST_NOTIFICATION, "0"));
-                System.DateTime outDate = System.DateTime.FromBinary(temp);
-                return outDate;
+                return System.DateTime.FromBinary(System.Convert.ToInt64(EncryptedScr_X.GetString(LAST_NOTIFICATION, "0")));
             
 
         }
@@ -299,9 +289,7 @@ public class Saves_J : MonoBehaviour
     {
         get
         {
-            long temp = System.Convert.ToInt64(EncryptedScr_X.GetString(LAST_GIFT, "0"));
-            System.DateTime outDate = System.DateTime.FromBinary(temp);
-            return outDate;
+            return System.DateTime.FromBinary(System.Convert.ToInt64(EncryptedScr_X.GetString(LAST_GIFT, "0")));
         }
         set
         {
