@@ -8,7 +8,7 @@ public class Daylik_Scr : MonoBehaviour {
     public Text daylikAlertText;
     public GameObject daylikAlert;
     public GameObject backgrAl;
-    int wClicks;
+    int bonusClicks;
     // Use this for initialization
     void Start()
     {
@@ -59,7 +59,7 @@ public class Daylik_Scr : MonoBehaviour {
             cl = 1000;
         }
         daylikAlertText.text = "We give you " + cl + " bonus clicks, thank you for being with us!";
-        wClicks = cl;
+        bonusClicks = cl;
         daylikAlert.SetActive(true);
         backgrAl.SetActive(true);
         // Time and next day are saved when the popup is shown, not when it is claimed.
@@ -73,7 +73,7 @@ public class Daylik_Scr : MonoBehaviour {
         daylikAlert.SetActive(false);
         backgrAl.SetActive(false);
         // clicksNeed counts down, so subtracting moves the player toward the reward.
-        Saves_J.clicksNeed -= wClicks;
+        Saves_J.clicksNeed -= bonusClicks;
         Notif_G.Instance.SetdDailyNotif();
         Saves_J.wasShownDaylik = true;
     }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Wrapper for Fyber with one offer wall and one rewarded video. Their availability arrives through
-/// the static FyberCallback events and is cached in offAd and fyberVideo.
+/// the static FyberCallback events and is cached in offerWallAd and fyberVideo.
 /// </summary>
 public class FyberMScr
 {
@@ -12,7 +12,7 @@ public class FyberMScr
 
 
     private Ad fyberVideo;
-    private Ad offAd;
+    private Ad offerWallAd;
 
     private VirtualCurrencyRequester virtRequester;
 
@@ -51,7 +51,7 @@ public class FyberMScr
     {
         if (ad.AdFormat == AdFormat.OFFER_WALL)
         {
-            offAd = ad;
+            offerWallAd = ad;
         }
         if (ad.AdFormat == AdFormat.REWARDED_VIDEO)
         {
@@ -63,7 +63,7 @@ public class FyberMScr
     {
         if (adFormat == AdFormat.OFFER_WALL)
         {
-            offAd = null;
+            offerWallAd = null;
         }
         if (adFormat == AdFormat.REWARDED_VIDEO)
         {
@@ -83,10 +83,10 @@ public class FyberMScr
     /// </summary>
     public bool ShowOfferWall()
     {
-        if (offAd != null)
+        if (offerWallAd != null)
         {
-            offAd.Start();
-            offAd = null;
+            offerWallAd.Start();
+            offerWallAd = null;
             return true;
         }
         return false;

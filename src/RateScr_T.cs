@@ -8,7 +8,7 @@ using UnityEngine;
 /// stops after a rating of 4 or more.
 /// </summary>
 public class RateScr_T : MonoBehaviour {
-    string PACKAGE_NAME = "https://play.google.com/store/apps/details?id=";
+    string storeUrl = "https://play.google.com/store/apps/details?id=";
 
     string SHOWRATEUS = "fffsdfsdfsdf";
     string wasInGameStr = "sdfsdfsdfsdfaaaa";
@@ -41,9 +41,9 @@ public class RateScr_T : MonoBehaviour {
 
                 // Defaults are 3 launches and 3 days. The check uses needDays - 1, so the default
                 // prompt can show 2 days after the stored time; after a low rating it is 7 days.
-                int needGAme = PlayerPrefs.GetInt(needInGameStr, 3);
-                Debug.Log("Need in Game=" + needGAme);
-                if(count >= needGAme)
+                int needGame = PlayerPrefs.GetInt(needInGameStr, 3);
+                Debug.Log("Need in Game=" + needGame);
+                if(count >= needGame)
                 {
                     
                     Debug.Log("SHow rate Us");
@@ -68,7 +68,7 @@ public class RateScr_T : MonoBehaviour {
         }
 
         // The app id is appended once at Start; GoToPlay opens the resulting store page.
-        PACKAGE_NAME += Application.identifier;
+        storeUrl += Application.identifier;
 
     }
     /// <summary>
@@ -119,7 +119,7 @@ public class RateScr_T : MonoBehaviour {
     {
         // Leaves the happy effect 0.8 s on screen before the store opens.
         yield return new WaitForSeconds(0.8f);
-        Application.OpenURL(PACKAGE_NAME);
+        Application.OpenURL(storeUrl);
     }
 
     public void HideRateUsAllert()
